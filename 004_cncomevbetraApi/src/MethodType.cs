@@ -21,6 +21,7 @@ namespace cn.com.evbetra.Api
         /// 执行状态
         /// </summary>
         [Description("执行状态")]
-        Exec = 0x03
+        Exec = 0x03,
+        ExecStatus = Exec
     }
 }

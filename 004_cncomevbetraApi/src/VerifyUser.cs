@@ -11,6 +11,8 @@ namespace cn.com.evbetra.Api
         /// 普通
         /// </summary>
         Normal = 0x00,
+        Ok = Normal,
+        Good = Normal,
         /// <summary>
         /// 密码错误
         /// </summary>

@@ -74,9 +74,11 @@ namespace SocketPacket.Out
             {
                 //请求、响应者请求
                 case PacketType.Request:
+                    this.PutRequest(buf);
                     break;
                 //发起者回复
                 case PacketType.Response:
+                    this.PutResponse(buf);
                     break;
             }
             return buf.ToByteArray();
@@ -86,6 +88,15 @@ namespace SocketPacket.Out
         private void PutRequest(ByteBuffer buf)
         {
             buf.Put((byte)this.ClientCommand);
+            switch (this.ClientCommand)
+            {
+                case ClientCommand.All:
+                    this.PutRequestAll(buf);
+                    break;
+                case ClientCommand.Single:
+                    this.PutRequestSingle(buf);
+                    break;
+            }
         }
 
         /// <summary>
@@ -103,11 +114,22 @@ namespace SocketPacket.Out
         /// <param name="buf"></param>
         private void PutRequestSingle(ByteBuffer buf)
         {
-            
+            // The same count and clients as the list reply; 0 for a null or empty list.
+            this.PutResponseAll(buf);
         }
 
         private void PutResponse(ByteBuffer buf)
         {
+            buf.Put((byte)this.ClientCommand);
+            switch (this.ClientCommand)
+            {
+                case ClientCommand.All:
+                    this.PutResponseAll(buf);
+                    break;
+                case ClientCommand.Single:
+                    this.PutResponseSingle(buf);
+                    break;
+            }
         }
 
         /// <summary>
@@ -116,6 +138,16 @@ namespace SocketPacket.Out
         /// <param name="buf"></param>
         private void PutResponseAll(ByteBuffer buf)
         {
+            if (this.ClientList == null)
+            {
+                buf.PutInt(0);
+                return;
+            }
+            buf.PutInt(this.ClientList.Count);
+            foreach (ClientEntity client in this.ClientList)
+            {
+                this.PutClientEntity(client, buf);
+            }
         }
 
         /// <summary>
@@ -124,6 +156,7 @@ namespace SocketPacket.Out
         /// <param name="buf"></param>
         private void PutResponseSingle(ByteBuffer buf)
         {
+            this.PutClientEntity(this.ClientList[0], buf);
         }
 
         /// <summary>
