@@ -62,7 +62,7 @@ namespace Example
             CountTask task = new CountTask();
             ManualResetEvent ended = new ManualResetEvent(false);
             task.TaskProgressCallback += (sender, e) => Console.WriteLine("Task {0}: {1}%", e.TaskId, e.Progress);
-            task.TaskError += (sender, e) => Console.WriteLine("Task {0} failed", e.TaskId);
+            task.TaskError += (sender, e) => { Console.WriteLine("Task {0} failed", e.TaskId); ended.Set(); };
             task.TaskCompleted += (sender, e) => { Console.WriteLine("Task {0} completed", e.TaskId); ended.Set(); };
             task.ExecTask();
             ended.WaitOne();

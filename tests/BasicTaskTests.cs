@@ -40,7 +40,10 @@ namespace SocketSystem.Tests
         public void AThrowingJobRaisesTaskError()
         {
             var job = new Job(j => throw new InvalidOperationException());
+            var completed = new ManualResetEventSlim();
+            job.TaskCompleted += (sender, e) => completed.Set();
             Assert.Equal("job-1", WaitFor(job, h => job.TaskError += h).TaskId);
+            Assert.False(completed.Wait(500));
         }
 
         [Fact]

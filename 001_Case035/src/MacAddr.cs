@@ -70,6 +70,7 @@ namespace Case03_5
             IntPtr next = Addr;
             // Only the first adapter in the list is read.
             Marshal.PtrToStructure(next, IPADDR);
+            Marshal.FreeHGlobal(Addr);
             // Six bytes are printed as uppercase hex with no separator, e.g. 00 1A 2B 3C 4D 5E
             // becomes "001A2B3C4D5E", whatever PhysicalAddressLength says.
             for (int i = 0; i < 6; i++)
@@ -158,10 +159,13 @@ namespace Case03_5
                         string m = "MAC Address: " + macAddress;
                         MacAddressList.Add(NICName + "<>" + P_NetIP + "<>" + m);
                     }
+                    sub.Close();
                 }
+                myKey.Close();
                 // The adapters form a linked list that ends with a null Next.
                 next = IPADDR.Next;
             }
+            Marshal.FreeHGlobal(Addr);
             return MacAddressList;
         }
     }

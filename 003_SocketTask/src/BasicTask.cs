@@ -107,8 +107,8 @@ namespace SocketTask
         private void TaskComleptedCallback(IAsyncResult ar)
         {
             // Task catches its own exceptions, so this callback also runs after the error path has
-            // fired.
-            if (ar.IsCompleted){
+            // fired; that path has already set Stop, and a failed job is not reported as completed.
+            if (ar.IsCompleted && this.RunState != RunState.Stop){
                 this.OnTaskCompleted(new TaskEventArgs(TaskId));
             }
         }

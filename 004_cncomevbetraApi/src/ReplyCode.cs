@@ -12,10 +12,10 @@ namespace cn.com.evbetra.Api
         /// <summary>
         /// 超时
         /// </summary>
-        TimeOut = 0x0000,
+        TimeOut = 0x0001,
         /// <summary>
         /// 无应答
         /// </summary>
-        Lost = 0x0000
+        Lost = 0x0002
     }
 }
