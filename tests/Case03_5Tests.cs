@@ -8,7 +8,7 @@ using Microsoft.Win32;
 
 namespace SocketSystem.Tests
 {
-    public class Case035Tests
+    public class Case03_5Tests
     {
         [Fact]
         public void RegisterResultRoundTripsThroughXml()
