@@ -53,34 +53,34 @@ namespace SocketSystem.Tests
         }
 
         [Fact]
-        public void AMissingKeyIsAWriteFault()
+        public void AMissingKeyIsAnEncryptException()
         {
             var user = Wire.User();
             user.ServerSessionKey = null;
             var packet = new UserPacket(user) { PacketType = PacketType.Request, UserCommand = UserCommand.All };
             var error = Assert.Throws<PacketException>(() => packet.PutFill(new ByteBuffer()));
-            Assert.Equal(PacketExceptionType.WriteFault, error.PacketExceptionType);
+            Assert.Equal(PacketExceptionType.Encrypt, error.PacketExceptionType);
         }
 
         [Fact]
-        public void ABodyUnderAnotherKeyIsADecodeFault()
+        public void ABodyUnderAnotherKeyIsADecryptError()
         {
             var frame = Wire.Cut(new UserPacket(Wire.User()) { PacketType = PacketType.Request, UserCommand = UserCommand.All });
             var other = Wire.User();
             other.ServerSessionKey = Wire.Key(100);
-            Assert.Equal(PacketState.DecodeFault, new UserReplyPacket(frame.Sequence, frame.Body, other).PacketState);
+            Assert.Equal(PacketState.DecryptError, new UserReplyPacket(frame.Sequence, frame.Body, other).PacketState);
             Assert.Equal(PacketState.Normal, new UserReplyPacket(frame.Sequence, frame.Body, Wire.User()).PacketState);
         }
 
         [Fact]
-        public void ACutShortBodyIsAParseFault()
+        public void ACutShortBodyIsAParseError()
         {
             var body = new ByteBuffer();
             body.Put((byte)PacketType.Request);
             body.PutInt(9);
             body.Put(new byte[] { 1, 2 });
             var packet = new LoginRequestTokenReplyPacket(1, body.ToByteArray(), Wire.User());
-            Assert.Equal(PacketState.ParseFault, packet.PacketState);
+            Assert.Equal(PacketState.ParseError, packet.PacketState);
         }
     }
 }

@@ -71,7 +71,7 @@ namespace SocketSystem.Tests
             var wrongPassword = Wire.User();
             wrongPassword.Password = "guess";
             var refused = new LoginVerifyUserReplyPacket(1, Wire.Cut(new LoginVerifyUserPacket(user) { PacketType = PacketType.Request }).Body, wrongPassword);
-            Assert.Equal(PacketState.ParseFault, refused.PacketState);
+            Assert.Equal(PacketState.ParseError, refused.PacketState);
 
             user.VerifyUser = VerifyUser.Normal;
             var reply = Send(new LoginVerifyUserPacket(user), PacketType.Response, (s, b) => new LoginVerifyUserReplyPacket(s, b, user));

@@ -78,20 +78,20 @@ namespace SocketSystem.Tests
         [Fact]
         public void TasksCarryTheirInstructionExecutionProgressAndCallbacks()
         {
-            var instruction = SendTask(TaskCommand.Instructions, new TaskEntity { Controller = "Crawler", TaskParaments = "depth=2" }).TaskEntity;
+            var instruction = SendTask(TaskCommand.Instruction, new TaskEntity { Controller = "Crawler", TaskParaments = "depth=2" }).TaskEntity;
             Assert.Equal("Crawler", instruction.Controller);
             Assert.Equal(string.Empty, instruction.Operator);
             Assert.Equal("depth=2", instruction.TaskParaments);
 
-            Assert.Equal(new byte[] { 4, 5 }, SendTask(TaskCommand.Executes, new TaskEntity { ParamBytes = new byte[] { 4, 5 } }).TaskEntity.ParamBytes);
+            Assert.Equal(new byte[] { 4, 5 }, SendTask(TaskCommand.Execute, new TaskEntity { ParamBytes = new byte[] { 4, 5 } }).TaskEntity.ParamBytes);
             Assert.Equal(42, SendTask(TaskCommand.Progress, new TaskEntity { CurrentProgress = 42 }).TaskEntity.CurrentProgress);
 
             var callback = new TaskCallbackEntity { CallbackType = CallbackType.Image, CallbackBytes = new byte[] { 1 }, CallbackResult = new byte[] { 2, 3 } };
-            var exception = SendTask(TaskCommand.Callback, new TaskEntity { TaskCallback = callback }, TaskCallbackCommand.Exception);
-            Assert.Equal(TaskCallbackCommand.Instruction, exception.CallbackCommand);
-            Assert.Equal(CallbackType.Image, exception.TaskEntity.TaskCallback.CallbackType);
-            Assert.Equal(new byte[] { 1 }, exception.TaskEntity.TaskCallback.CallbackBytes);
-            var report = SendTask(TaskCommand.Callback, new TaskEntity { TaskCallback = callback }, TaskCallbackCommand.Report);
+            var process = SendTask(TaskCommand.Callback, new TaskEntity { TaskCallback = callback }, TaskCallbackCommand.Process);
+            Assert.Equal(TaskCallbackCommand.Process, process.CallbackCommand);
+            Assert.Equal(CallbackType.Image, process.TaskEntity.TaskCallback.CallbackType);
+            Assert.Equal(new byte[] { 1 }, process.TaskEntity.TaskCallback.CallbackBytes);
+            var report = SendTask(TaskCommand.Callback, new TaskEntity { TaskCallback = callback }, TaskCallbackCommand.Result);
             Assert.Equal(TaskCallbackCommand.Result, report.CallbackCommand);
             Assert.Equal(new byte[] { 2, 3 }, report.TaskEntity.TaskCallback.CallbackResult);
         }
@@ -138,7 +138,7 @@ namespace SocketSystem.Tests
             Assert.Equal((byte)MethodState.Complete, OpenMethod(MethodType.Response, new MethodEntity { MethodState = MethodState.Complete }).Get());
 
             var status = new ExecuteStatusEntity { ExecState = ExecState.Verify, VerifyType = VerifyType.Image, Message = new byte[] { 9 } };
-            ByteBuffer exec = OpenMethod(MethodType.ExecStatus, new MethodEntity { ExecuteStatus = status });
+            ByteBuffer exec = OpenMethod(MethodType.Exec, new MethodEntity { ExecuteStatus = status });
             Assert.Equal((byte)ExecState.Verify, exec.Get());
             Assert.Equal((byte)VerifyType.Image, exec.Get());
             Assert.Equal(new byte[] { 9 }, Wire.Bytes(exec));
@@ -173,17 +173,17 @@ namespace SocketSystem.Tests
 
                 Assert.Equal(1, OpenFile(new FilePacket(User) { FileCommand = FileCommand.File }, file).GetInt());
 
-                ByteBuffer state = OpenFile(new FilePacket(User) { FileCommand = FileCommand.Response, FileResponseType = FileResponseType.State }, file);
-                Assert.Equal((byte)FileResponseType.State, state.Get());
+                ByteBuffer state = OpenFile(new FilePacket(User) { FileCommand = FileCommand.Response, FileResponseType = FileResponseType.Request }, file);
+                Assert.Equal((byte)FileResponseType.Request, state.Get());
                 Assert.Equal((byte)FileState.Different, state.Get());
 
                 file.FileDirectory = directory;
-                ByteBuffer data = OpenFile(new FilePacket(User) { FileCommand = FileCommand.Response, FileResponseType = FileResponseType.Index }, file);
-                Assert.Equal((byte)FileResponseType.Index, data.Get());
+                ByteBuffer data = OpenFile(new FilePacket(User) { FileCommand = FileCommand.Response, FileResponseType = FileResponseType.Body }, file);
+                Assert.Equal((byte)FileResponseType.Body, data.Get());
                 Assert.Equal(new[] { content[FileEntity.PartSize], content[FileEntity.PartSize + 1], content[FileEntity.PartSize + 2] }, Wire.Bytes(data));
 
                 file.FileName = "missing.bin";
-                ByteBuffer missing = OpenFile(new FilePacket(User) { FileCommand = FileCommand.Response, FileResponseType = FileResponseType.Index }, file);
+                ByteBuffer missing = OpenFile(new FilePacket(User) { FileCommand = FileCommand.Response, FileResponseType = FileResponseType.Body }, file);
                 missing.Get();
                 Assert.Equal(0, missing.GetInt());
 

@@ -22,20 +22,20 @@ namespace SocketPacket
                 if (bodyBytes == null)
                 {
                     // A null decrypt result counts as a decoding failure and skips parsing.
-                    this.PacketState = PacketState.DecodeFault;
+                    this.PacketState = PacketState.DecryptError;
                     return;
                 }
                 ParseBody(new ByteBuffer(bodyBytes));
             }
             catch (PacketException)
             {
-                // Decryption errors arrive as PacketException and become DecodeFault; any other
-                // error comes from parsing and becomes ParseFault.
-                this.PacketState = PacketState.DecodeFault;
+                // Decryption errors arrive as PacketException and become DecryptError; any other
+                // error comes from parsing and becomes ParseError.
+                this.PacketState = PacketState.DecryptError;
             }
             catch (Exception)
             {
-                this.PacketState = PacketState.ParseFault;
+                this.PacketState = PacketState.ParseError;
             }
         }
 
@@ -55,20 +55,20 @@ namespace SocketPacket
                 // on the body.
                 switch (Command)
                 {
-                    case Command.LoginGetDateRequest:
-                    case Command.LoginGetDateReply:
+                    case Command.LoginTouch:
+                    case Command.LoginRequestToken:
                         dataBytes = body;
                         break;
-                    case Command.LoginPwdRequestToken:
+                    case Command.LoginVerifyUser:
                         dataBytes = crypter.Decrypt(body, User.PwdKey);
                         break;
-                    case Command.VerifyUserReply:
+                    case Command.LoginVerifyToken:
                         dataBytes = crypter.Decrypt(body, User.ServerVerifyUserKey);
                         break;
-                    case Command.VerifyUserRequest:
+                    case Command.LoginRequestPersonal:
                         dataBytes = crypter.Decrypt(body, User.ServerVerifyUserKey2);
                         break;
-                    case Command.VerifyTokenRequest:
+                    case Command.LoginRequestSessionKey:
                         dataBytes = crypter.Decrypt(body, User.ServerVerifyTokenKey);
                         break;
                     default:
@@ -78,7 +78,7 @@ namespace SocketPacket
             }
             catch
             {
-                throw new PacketException(PacketExceptionType.ReadFault);
+                throw new PacketException(PacketExceptionType.Decrypt);
             }
             return dataBytes;
         }

@@ -86,20 +86,20 @@ namespace SocketPacket
                 // switch must match the one in BasicInPacket.Decrypt.
                 switch (Command)
                 {
-                    case Command.LoginGetDateRequest:
-                    case Command.LoginGetDateReply:
+                    case Command.LoginTouch:
+                    case Command.LoginRequestToken:
                         bodyCrypter = bodyData;
                         break;
-                    case Command.LoginPwdRequestToken:
+                    case Command.LoginVerifyUser:
                         bodyCrypter = crypter.Encrypt(bodyData, User.PwdKey);
                         break;
-                    case Command.VerifyUserReply:
+                    case Command.LoginVerifyToken:
                         bodyCrypter = crypter.Encrypt(bodyData, User.ServerVerifyUserKey);
                         break;
-                    case Command.VerifyUserRequest:
+                    case Command.LoginRequestPersonal:
                         bodyCrypter = crypter.Encrypt(bodyData, User.ServerVerifyUserKey2);
                         break;
-                    case Command.VerifyTokenRequest:
+                    case Command.LoginRequestSessionKey:
                         bodyCrypter = crypter.Encrypt(bodyData, User.ServerVerifyTokenKey);
                         break;
                     default:
@@ -109,8 +109,8 @@ namespace SocketPacket
             }
             catch 
             {
-                // Any encryption failure, such as a missing key, surfaces as one WriteFault.
-                throw new PacketException(PacketExceptionType.WriteFault);
+                // Any encryption failure, such as a missing key, surfaces as one Encrypt exception.
+                throw new PacketException(PacketExceptionType.Encrypt);
             }
             buf.PutInt(bodyCrypter.Length);
             buf.Put(bodyCrypter);

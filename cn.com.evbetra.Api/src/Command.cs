@@ -26,22 +26,6 @@ namespace cn.com.evbetra.Api
         Client = 0x80,
 
         /// <summary>
-        /// Names the packets use for the login steps and groups above.
-        /// </summary>
-        LoginGetDateRequest = LoginTouch,
-        LoginGetDateReply = LoginRequestToken,
-        LoginPwdRequestToken = LoginVerifyUser,
-        VerifyUserReply = LoginVerifyToken,
-        VerifyUserRequest = LoginRequestPersonal,
-        RequestPersonalLogined = LoginRequestPersonal,
-        RequestSession = LoginRequestSessionKey,
-        VerifyTokenRequest = LoginRequestSessionKey,
-        UserRequestStatus = User,
-        SendMsgRequest = Message,
-        TaskRequest = Task,
-        TaskViewRequest = TaskView,
-
-        /// <summary>
         /// 0x1000 sits above every group value.
         /// </summary>
         Unknow = 0x1000

@@ -11,7 +11,6 @@ namespace cn.com.evbetra.Api
         /// </summary>
         [System.ComponentModel.Description("响应请求文件")]
         Request = 0x00,
-        State = Request,
         /// <summary>
         /// 头文件
         /// </summary>
@@ -22,7 +21,6 @@ namespace cn.com.evbetra.Api
         /// </summary>
         [System.ComponentModel.Description("响应分包文件")]
         Body = 0x02,
-        Index = Body,
         /// <summary>
         /// 尾部文件
         /// </summary>

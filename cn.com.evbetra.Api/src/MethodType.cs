@@ -21,7 +21,6 @@ namespace cn.com.evbetra.Api
         /// 执行状态
         /// </summary>
         [Description("执行状态")]
-        Exec = 0x03,
-        ExecStatus = Exec
+        Exec = 0x03
     }
 }

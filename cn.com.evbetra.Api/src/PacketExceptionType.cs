@@ -9,12 +9,10 @@ namespace cn.com.evbetra.Api
         /// 加密异常
         /// </summary>
         Encrypt = 0x00,
-        WriteFault = Encrypt,
         /// <summary>
         /// 解密异常
         /// </summary>
         Decrypt = 0x01,
-        ReadFault = Decrypt,
         /// <summary>
         /// 组包异常
         /// </summary>

@@ -17,7 +17,6 @@ namespace cn.com.evbetra.Api
         /// 解密异常
         /// </summary>
         DecryptError = 0x02,
-        DecodeFault = DecryptError,
         /// <summary>
         /// 组包异常
         /// </summary>
@@ -25,7 +24,6 @@ namespace cn.com.evbetra.Api
         /// <summary>
         /// 拆包异常
         /// </summary>
-        ParseError = 0x04,
-        ParseFault = ParseError
+        ParseError = 0x04
     }
 }

@@ -12,13 +12,10 @@ namespace cn.com.evbetra.Api
         /// </summary>
         [Description("过程")]
         Process = 0x00,
-        Instruction = Process,
-        Exception = Process,
         /// <summary>
         /// 结果
         /// </summary>
         [Description("结果")]
-        Result = 0x01,
-        Report = Result
+        Result = 0x01
     }
 }

@@ -13,13 +13,11 @@ namespace cn.com.evbetra.Api
         /// </summary>
         [Description("指令")]
         Instruction = 0x01,
-        Instructions = Instruction,
         /// <summary>
         /// 执行
         /// </summary>
         [Description("执行")]
         Execute = 0x02,
-        Executes = Execute,
         /// <summary>
         /// 进度
         /// </summary>

@@ -11,8 +11,6 @@ namespace cn.com.evbetra.Api
         /// 普通
         /// </summary>
         Normal = 0x00,
-        Ok = Normal,
-        Good = Normal,
         /// <summary>
         /// 密码错误
         /// </summary>

@@ -8,7 +8,7 @@ namespace SocketPacket.In
     public class LoginRequestSessionReplyPacket : BasicInPacket
     {
         public LoginRequestSessionReplyPacket(int seq, byte[] body, UserEntity user)
-            : base(Command.RequestSession, seq, body, user)
+            : base(Command.LoginRequestSessionKey, seq, body, user)
         {
 
         }

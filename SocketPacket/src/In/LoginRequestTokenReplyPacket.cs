@@ -6,7 +6,7 @@ namespace SocketPacket.In
     public class LoginRequestTokenReplyPacket : BasicInPacket
     {
 
-        public LoginRequestTokenReplyPacket(int seq, byte[] body, UserEntity user) : base(Command.LoginGetDateReply, seq, body, user)
+        public LoginRequestTokenReplyPacket(int seq, byte[] body, UserEntity user) : base(Command.LoginRequestToken, seq, body, user)
         {
         }
 

@@ -273,7 +273,7 @@ namespace SocketPacket.In
             this.VerifyUser = (VerifyUser)buf.Get();
 
             //当匹配状态为合法的时候
-            if (this.VerifyUser == VerifyUser.Good)
+            if (this.VerifyUser == VerifyUser.Normal)
             {
                 int count = 0;
 

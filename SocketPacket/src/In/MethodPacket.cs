@@ -80,7 +80,7 @@ namespace SocketPacket.In
                     break;
                 
                 //查询执行状态
-                case MethodType.ExecStatus:
+                case MethodType.Exec:
                     this.GetExecStatus(buf);
                     break;
             }

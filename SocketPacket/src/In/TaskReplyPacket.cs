@@ -226,7 +226,7 @@ namespace SocketPacket.In
             switch (this.CallbackCommand)
             {
                 //回调指令
-                case TaskCallbackCommand.Instruction:
+                case TaskCallbackCommand.Process:
                     this.TaskEntity.TaskCallback.CallbackType = (CallbackType)buf.Get();
                     len = buf.GetInt();
                     this.TaskEntity.TaskCallback.CallbackBytes = buf.GetByteArray(len);

@@ -12,11 +12,11 @@ namespace SocketPacket.In
         /// <summary>
         /// Always asks for an ack.
         /// </summary>
-        public UserPacket(UserEntity user) : base(Command.UserRequestStatus, true, user)
+        public UserPacket(UserEntity user) : base(Command.User, true, user)
         {
         }
 
-        public UserPacket(int seq, UserEntity user) : base(Command.UserRequestStatus, seq, true, user)
+        public UserPacket(int seq, UserEntity user) : base(Command.User, seq, true, user)
         {
         }
 

@@ -104,15 +104,15 @@ namespace SocketPacket.Out
 
         private void PutFileResponse(System.ByteBuffer buf)
         {
-            // The type byte always comes first; types other than State and Index carry nothing
+            // The type byte always comes first; types other than Request and Body carry nothing
             // more.
             buf.Put((byte)FileResponseType);
             switch (FileResponseType)
             {
-                case FileResponseType.State:
+                case FileResponseType.Request:
                     buf.Put((byte)File.FileState);
                     break;
-                case FileResponseType.Index:
+                case FileResponseType.Body:
                     byte[] data = File.GetData();
                     // Null and empty data both go out as length 0, so the receiver cannot tell
                     // them apart.

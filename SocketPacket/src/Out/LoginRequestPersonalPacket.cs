@@ -12,7 +12,7 @@ namespace SocketPacket.Out
         /// </summary>
         /// <param name="user">请求用户</param>
         public LoginRequestPersonalPacket(UserEntity user)
-            : base(Command.RequestPersonalLogined, true, user)
+            : base(Command.LoginRequestPersonal, true, user)
         {
 
         }
@@ -23,7 +23,7 @@ namespace SocketPacket.Out
         /// <param name="seq">包序列</param>
         /// <param name="user">请求用户</param>
         public LoginRequestPersonalPacket(int seq, UserEntity user)
-            : base(Command.RequestPersonalLogined, seq, true, user)
+            : base(Command.LoginRequestPersonal, seq, true, user)
         {
 
         }

@@ -5,11 +5,11 @@ namespace SocketPacket.Out
     //会话请求包
     public class LoginRequestSessionPacket : BasicOutPacket
     {
-        public LoginRequestSessionPacket(UserEntity user) : base(Command.VerifyTokenRequest, true, user)
+        public LoginRequestSessionPacket(UserEntity user) : base(Command.LoginRequestSessionKey, true, user)
         {
         }
 
-        public LoginRequestSessionPacket(int seq, UserEntity user) : base(Command.VerifyTokenRequest, seq, true, user)
+        public LoginRequestSessionPacket(int seq, UserEntity user) : base(Command.LoginRequestSessionKey, seq, true, user)
         {
         }
 

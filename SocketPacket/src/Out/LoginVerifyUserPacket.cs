@@ -7,11 +7,11 @@ namespace SocketPacket.Out
     public class LoginVerifyUserPacket : BasicOutPacket
     {
 
-        public LoginVerifyUserPacket(UserEntity user) : base(Command.LoginPwdRequestToken, true, user)
+        public LoginVerifyUserPacket(UserEntity user) : base(Command.LoginVerifyUser, true, user)
         {
         }
 
-        public LoginVerifyUserPacket(int seq, UserEntity user) : base(Command.LoginPwdRequestToken, seq, true, user)
+        public LoginVerifyUserPacket(int seq, UserEntity user) : base(Command.LoginVerifyUser, seq, true, user)
         {
         }
 
@@ -91,7 +91,7 @@ namespace SocketPacket.Out
         private void GetResponseBody(ByteBuffer buf)
         {
             buf.Put((byte)User.VerifyUser);
-            if (User.VerifyUser != VerifyUser.Ok) return;
+            if (User.VerifyUser != VerifyUser.Normal) return;
 
             buf.PutInt(User.ServerVerifyUserToken.Length);
             buf.Put(User.ServerVerifyUserToken);

@@ -14,11 +14,11 @@ namespace SocketPacket.Out
 
 
 
-        public MessagePacket(UserEntity user) : base(Command.SendMsgRequest, true, user)
+        public MessagePacket(UserEntity user) : base(Command.Message, true, user)
         {
         }
 
-        public MessagePacket(int seq, UserEntity user) : base(Command.SendMsgRequest, seq, true, user)
+        public MessagePacket(int seq, UserEntity user) : base(Command.Message, seq, true, user)
         {
         }
 

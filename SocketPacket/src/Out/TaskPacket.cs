@@ -8,11 +8,11 @@ namespace SocketPacket.Out
     public class TaskPacket : BasicOutPacket
     {
 
-        public TaskPacket(UserEntity user) : base(Command.TaskRequest, true, user)
+        public TaskPacket(UserEntity user) : base(Command.Task, true, user)
         {
         }
 
-        public TaskPacket(int seq,UserEntity user) : base(Command.TaskRequest, seq, true, user)
+        public TaskPacket(int seq,UserEntity user) : base(Command.Task, seq, true, user)
         {
         }
 
@@ -96,10 +96,10 @@ namespace SocketPacket.Out
         {
             switch (TaskCommand)
             {
-                case TaskCommand.Instructions:
+                case TaskCommand.Instruction:
                     GetRequestInstructionBody(buf);
                     break;
-                case TaskCommand.Executes:
+                case TaskCommand.Execute:
                     GetRequestExecuteBody(buf);
                     break;
                 case TaskCommand.Progress:
@@ -112,7 +112,7 @@ namespace SocketPacket.Out
         }
 
         /// <summary>
-        /// Parameters go as text, while Executes sends raw ParamBytes.
+        /// Parameters go as text, while Execute sends raw ParamBytes.
         /// </summary>
         private void GetRequestInstructionBody(ByteBuffer buf)
         {
@@ -156,15 +156,15 @@ namespace SocketPacket.Out
             buf.Put((byte)CallbackCommand);
             switch (CallbackCommand)
             {
-                // Exception callbacks carry a type byte and length-prefixed bytes; TaskCallback
+                // Process callbacks carry a type byte and length-prefixed bytes; TaskCallback
                 // and its bytes must be set.
-                case TaskCallbackCommand.Exception:
+                case TaskCallbackCommand.Process:
                     buf.Put((byte)TaskEntity.TaskCallback.CallbackType);
                     buf.PutInt(TaskEntity.TaskCallback.CallbackBytes.Length);
                     buf.Put(TaskEntity.TaskCallback.CallbackBytes);
                     break;
-                // Report callbacks carry only the length-prefixed result.
-                case TaskCallbackCommand.Report:
+                // Result callbacks carry only the length-prefixed result.
+                case TaskCallbackCommand.Result:
                     buf.PutInt(TaskEntity.TaskCallback.CallbackResult.Length);
                     buf.Put(TaskEntity.TaskCallback.CallbackResult);
                     break;
@@ -179,10 +179,10 @@ namespace SocketPacket.Out
         {
             switch (TaskCommand)
             {
-                case TaskCommand.Instructions:
+                case TaskCommand.Instruction:
                     GetResponseInstructionBody(buf);
                     break;
-                case TaskCommand.Executes:
+                case TaskCommand.Execute:
                     GetResponseExecuteBody(buf);
                     break;
                 case TaskCommand.Progress:

@@ -12,11 +12,11 @@ namespace SocketPacket.Out
         /// <summary>
         /// A request adds nothing past the type byte.
         /// </summary>
-        public TaskViewPacket(UserEntity user) : base(Command.TaskViewRequest, true, user)
+        public TaskViewPacket(UserEntity user) : base(Command.TaskView, true, user)
         {
         }
 
-        public TaskViewPacket(int seq, UserEntity user) : base(Command.TaskViewRequest, seq, true, user)
+        public TaskViewPacket(int seq, UserEntity user) : base(Command.TaskView, seq, true, user)
         {
         }
 
