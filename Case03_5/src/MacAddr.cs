@@ -54,7 +54,7 @@ namespace Case03_5
             IntPtr Addr;
             Addr = new IntPtr();
             uint outBufLen = 100;
-            IP_Adapter_Addresses IPADDR = new IP_Adapter_Addresses();
+            IP_Adapter_Addresses adapter = new IP_Adapter_Addresses();
             Addr = Marshal.AllocHGlobal(100);
 
             // Family 0 is AF_UNSPEC, so adapters with IPv4 or IPv6 addresses are both returned.
@@ -69,13 +69,13 @@ namespace Case03_5
             }
             IntPtr next = Addr;
             // Only the first adapter in the list is read.
-            Marshal.PtrToStructure(next, IPADDR);
+            Marshal.PtrToStructure(next, adapter);
             Marshal.FreeHGlobal(Addr);
             // Six bytes are printed as uppercase hex with no separator, e.g. 00 1A 2B 3C 4D 5E
             // becomes "001A2B3C4D5E", whatever PhysicalAddressLength says.
             for (int i = 0; i < 6; i++)
             {
-                macAddress += string.Format("{0:X2}", IPADDR.PhysicalAddress[i]);
+                macAddress += string.Format("{0:X2}", adapter.PhysicalAddress[i]);
             }
             return macAddress;
         }
@@ -90,7 +90,7 @@ namespace Case03_5
             Addr = new IntPtr();
             bool Flag = false;
             uint outBufLen = 100;
-            IP_Adapter_Addresses IPADDR = new IP_Adapter_Addresses();
+            IP_Adapter_Addresses adapter = new IP_Adapter_Addresses();
             Addr = Marshal.AllocHGlobal(100);
 
             uint val = GetAdaptersAddresses(0, 0, (IntPtr)0, Addr, ref outBufLen);
@@ -108,16 +108,16 @@ namespace Case03_5
             while (next != (IntPtr)0)
             {
 
-                Marshal.PtrToStructure(next, IPADDR);
-                string adapterName = Marshal.PtrToStringAnsi(IPADDR.AdapterName);
+                Marshal.PtrToStructure(next, adapter);
+                string adapterName = Marshal.PtrToStringAnsi(adapter.AdapterName);
 
                 // AdapterName is a narrow string and FriendlyName a wide one, hence the different
                 // readers.
-                string FriendlyName = Marshal.PtrToStringAuto(IPADDR.FriendlyName);
+                string FriendlyName = Marshal.PtrToStringAuto(adapter.FriendlyName);
                 string macAddress = string.Empty;
                 for (int i = 0; i < 6; i++)
                 {
-                    macAddress += string.Format("{0:X2}", IPADDR.PhysicalAddress[i]);
+                    macAddress += string.Format("{0:X2}", adapter.PhysicalAddress[i]);
                     if (i < 5)
                         macAddress += ":";
                 }
@@ -137,10 +137,10 @@ namespace Case03_5
                         string a = (string)sub.GetValue("DhcpIPAddress", sub);
                         string NICName = "Network adapter: " + FriendlyName.ToString();
                         string ip = "IP Address: " + a;
-                        string m = "MAC Address: " + macAddress;
+                        string mac = "MAC Address: " + macAddress;
                         // Each entry has the form "Network adapter: name<>IP Address: addr<>MAC
                         // Address: 00:1A:2B:3C:4D:5E".
-                        MacAddressList.Add(NICName + "<>" + ip + "<>" + m);
+                        MacAddressList.Add(NICName + "<>" + ip + "<>" + mac);
                         Flag = true;
                     }
                     else
@@ -151,19 +151,19 @@ namespace Case03_5
                         // Reset for each adapter; several static addresses are joined with no
                         // separator between them.
                         P_NetIP = "";
-                        for (int aa = 0; aa < ip.Length; aa++)
+                        for (int i = 0; i < ip.Length; i++)
                         {
-                            P_NetIP = P_NetIP + "IP Address: " + ip[aa];
+                            P_NetIP = P_NetIP + "IP Address: " + ip[i];
                             Flag = true;
                         }
-                        string m = "MAC Address: " + macAddress;
-                        MacAddressList.Add(NICName + "<>" + P_NetIP + "<>" + m);
+                        string mac = "MAC Address: " + macAddress;
+                        MacAddressList.Add(NICName + "<>" + P_NetIP + "<>" + mac);
                     }
                     sub.Close();
                 }
                 myKey.Close();
                 // The adapters form a linked list that ends with a null Next.
-                next = IPADDR.Next;
+                next = adapter.Next;
             }
             Marshal.FreeHGlobal(Addr);
             return MacAddressList;

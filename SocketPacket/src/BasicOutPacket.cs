@@ -79,7 +79,7 @@ namespace SocketPacket
         {
             if(bodyData == null || bodyData.Length == 0) return;
             var crypter = new Crypter();
-            byte[] bodyCrypter = null;
+            byte[] encryptedBody = null;
             try
             {
                 // Each login stage uses its own key; the date exchange is sent unencrypted. This
@@ -88,22 +88,22 @@ namespace SocketPacket
                 {
                     case Command.LoginTouch:
                     case Command.LoginRequestToken:
-                        bodyCrypter = bodyData;
+                        encryptedBody = bodyData;
                         break;
                     case Command.LoginVerifyUser:
-                        bodyCrypter = crypter.Encrypt(bodyData, User.PwdKey);
+                        encryptedBody = crypter.Encrypt(bodyData, User.PwdKey);
                         break;
                     case Command.LoginVerifyToken:
-                        bodyCrypter = crypter.Encrypt(bodyData, User.ServerVerifyUserKey);
+                        encryptedBody = crypter.Encrypt(bodyData, User.ServerVerifyUserKey);
                         break;
                     case Command.LoginRequestPersonal:
-                        bodyCrypter = crypter.Encrypt(bodyData, User.ServerVerifyUserKey2);
+                        encryptedBody = crypter.Encrypt(bodyData, User.ServerVerifyUserKey2);
                         break;
                     case Command.LoginRequestSessionKey:
-                        bodyCrypter = crypter.Encrypt(bodyData, User.ServerVerifyTokenKey);
+                        encryptedBody = crypter.Encrypt(bodyData, User.ServerVerifyTokenKey);
                         break;
                     default:
-                        bodyCrypter = crypter.Encrypt(bodyData, User.ServerSessionKey);
+                        encryptedBody = crypter.Encrypt(bodyData, User.ServerSessionKey);
                         break;
                 }
             }
@@ -112,8 +112,8 @@ namespace SocketPacket
                 // Any encryption failure, such as a missing key, surfaces as one Encrypt exception.
                 throw new PacketException(PacketExceptionType.Encrypt);
             }
-            buf.PutInt(bodyCrypter.Length);
-            buf.Put(bodyCrypter);
+            buf.PutInt(encryptedBody.Length);
+            buf.Put(encryptedBody);
         }
 
 

@@ -102,9 +102,9 @@ namespace SocketTask
             // BeginInvoke runs Task on a thread pool thread and returns at once; the delegate is
             // passed as state for the callback.
             TaskHandler handle = new TaskHandler(Task);
-            handle.BeginInvoke(new AsyncCallback(TaskComleptedCallback), handle);
+            handle.BeginInvoke(new AsyncCallback(TaskCompletedCallback), handle);
         }
-        private void TaskComleptedCallback(IAsyncResult ar)
+        private void TaskCompletedCallback(IAsyncResult ar)
         {
             // Task catches its own exceptions, so this callback also runs after the error path has
             // fired; that path has already set Stop, and a failed job is not reported as completed.

@@ -250,8 +250,8 @@ namespace SocketPacket.In
         private void ParseRequest(ByteBuffer buf)
         {
             //匹配令牌
-            int verityUserTokenCount = buf.GetInt();
-            this.ServerRequestToken = buf.GetByteArray(verityUserTokenCount);
+            int serverRequestTokenCount = buf.GetInt();
+            this.ServerRequestToken = buf.GetByteArray(serverRequestTokenCount);
 
             //加密密码体
             int passwordCount = buf.GetInt();
@@ -259,8 +259,8 @@ namespace SocketPacket.In
             this.ParsePasswordBody(enPasswordBody);
 
             //认证令牌
-            int verityTokenCount = buf.GetInt();
-            this.ClientRequestToken = buf.GetByteArray(verityTokenCount);
+            int clientRequestTokenCount = buf.GetInt();
+            this.ClientRequestToken = buf.GetByteArray(clientRequestTokenCount);
         }
 
         /// <summary>

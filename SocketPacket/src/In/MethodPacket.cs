@@ -76,7 +76,7 @@ namespace SocketPacket.In
                 
                 //返回
                 case MethodType.Response:
-                    this.GetResposneBody(buf);
+                    this.GetResponseBody(buf);
                     break;
                 
                 //查询执行状态
@@ -124,7 +124,7 @@ namespace SocketPacket.In
         /// 放置回复回复体
         /// </summary>
         /// <param name="buf"></param>
-        private void GetResposneBody(ByteBuffer buf)
+        private void GetResponseBody(ByteBuffer buf)
         {
             buf.Put((byte)this.MethodEntity.MethodState);
         }
@@ -150,11 +150,11 @@ namespace SocketPacket.In
         {
             bytebuf.Put((byte)this.MethodType);
 
-            byte[] contorller = SocketUtil.GetByteArray(this.MethodEntity.Controller);
+            byte[] controller = SocketUtil.GetByteArray(this.MethodEntity.Controller);
             byte[] doaction = SocketUtil.GetByteArray(this.MethodEntity.Operator);
 
-            bytebuf.PutInt(contorller.Length);
-            bytebuf.Put(contorller);
+            bytebuf.PutInt(controller.Length);
+            bytebuf.Put(controller);
             bytebuf.PutInt(doaction.Length);
             bytebuf.Put(doaction);
 
