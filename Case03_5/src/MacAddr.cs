@@ -51,25 +51,22 @@ namespace Case03_5
         public string GetMacAddress()
         {
             string macAddress = string.Empty;
-            IntPtr Addr;
-            Addr = new IntPtr();
             uint outBufLen = 100;
             IP_Adapter_Addresses adapter = new IP_Adapter_Addresses();
-            Addr = Marshal.AllocHGlobal(100);
+            IntPtr Addr = Marshal.AllocHGlobal(100);
 
             // Family 0 is AF_UNSPEC, so adapters with IPv4 or IPv6 addresses are both returned.
-            uint val = GetAdaptersAddresses(0, 0, (IntPtr)0, Addr, ref outBufLen);
+            uint val = GetAdaptersAddresses(0, 0, IntPtr.Zero, Addr, ref outBufLen);
             // 111 is ERROR_BUFFER_OVERFLOW. The call has then written the size it needs into
             // outBufLen, so the buffer is reallocated at that size and the call is repeated.
             if (val == 111)
             {
                 Marshal.FreeHGlobal(Addr);
                 Addr = Marshal.AllocHGlobal((Int32)outBufLen);
-                val = GetAdaptersAddresses(0, 0, (IntPtr)0, Addr, ref outBufLen);
+                val = GetAdaptersAddresses(0, 0, IntPtr.Zero, Addr, ref outBufLen);
             }
-            IntPtr next = Addr;
             // Only the first adapter in the list is read.
-            Marshal.PtrToStructure(next, adapter);
+            Marshal.PtrToStructure(Addr, adapter);
             Marshal.FreeHGlobal(Addr);
             // Six bytes are printed as uppercase hex with no separator, e.g. 00 1A 2B 3C 4D 5E
             // becomes "001A2B3C4D5E", whatever PhysicalAddressLength says.
@@ -86,26 +83,21 @@ namespace Case03_5
         {
             //IPv4 = 2, IPv6 = 23
             ArrayList MacAddressList = new ArrayList();
-            IntPtr Addr;
-            Addr = new IntPtr();
-            bool Flag = false;
             uint outBufLen = 100;
             IP_Adapter_Addresses adapter = new IP_Adapter_Addresses();
-            Addr = Marshal.AllocHGlobal(100);
+            IntPtr Addr = Marshal.AllocHGlobal(100);
 
-            uint val = GetAdaptersAddresses(0, 0, (IntPtr)0, Addr, ref outBufLen);
+            uint val = GetAdaptersAddresses(0, 0, IntPtr.Zero, Addr, ref outBufLen);
             if (val == 111)
             {
                 Marshal.FreeHGlobal(Addr);
                 Addr = Marshal.AllocHGlobal((Int32)outBufLen);
-                val = GetAdaptersAddresses(0, 0, (IntPtr)0, Addr, ref outBufLen);
+                val = GetAdaptersAddresses(0, 0, IntPtr.Zero, Addr, ref outBufLen);
             }
 
             IntPtr next = Addr;
-            IntPtr P_UnicastAddress;
-            P_UnicastAddress = new IntPtr();
 
-            while (next != (IntPtr)0)
+            while (next != IntPtr.Zero)
             {
 
                 Marshal.PtrToStructure(next, adapter);
@@ -134,14 +126,12 @@ namespace Case03_5
                     {
                         //動態
                         //DHCP Enable
-                        string a = (string)sub.GetValue("DhcpIPAddress", sub);
                         string NICName = "Network adapter: " + FriendlyName.ToString();
-                        string ip = "IP Address: " + a;
+                        string ip = "IP Address: " + DhcpIPAddress;
                         string mac = "MAC Address: " + macAddress;
                         // Each entry has the form "Network adapter: name<>IP Address: addr<>MAC
                         // Address: 00:1A:2B:3C:4D:5E".
                         MacAddressList.Add(NICName + "<>" + ip + "<>" + mac);
-                        Flag = true;
                     }
                     else
                     {
@@ -154,7 +144,6 @@ namespace Case03_5
                         for (int i = 0; i < ip.Length; i++)
                         {
                             P_NetIP = P_NetIP + "IP Address: " + ip[i];
-                            Flag = true;
                         }
                         string mac = "MAC Address: " + macAddress;
                         MacAddressList.Add(NICName + "<>" + P_NetIP + "<>" + mac);

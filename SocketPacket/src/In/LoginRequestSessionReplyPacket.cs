@@ -164,7 +164,7 @@ namespace SocketPacket.In
             this.ServerVerifyTokenToken = buf.GetByteArray(count);
 
             //用户状态(忙碌/空闲)
-            this.UserStatus = (UserStatus)(int)buf.Get();
+            this.UserStatus = (UserStatus)buf.Get();
 
             //认证令牌
             count = buf.GetInt();

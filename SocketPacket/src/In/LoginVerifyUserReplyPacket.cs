@@ -275,10 +275,8 @@ namespace SocketPacket.In
             //当匹配状态为合法的时候
             if (this.VerifyUser == VerifyUser.Normal)
             {
-                int count = 0;
-
                 //认证令牌
-                count = buf.GetInt();
+                int count = buf.GetInt();
                 this.VerifyUserToken = buf.GetByteArray(count);
 
                 //认证日期与时间

@@ -139,7 +139,7 @@ namespace SocketPacket.In
             }
 
             //指令状态
-            this.TaskEntity.TaskStatus = (TaskStatus)(int)buf.Get();
+            this.TaskEntity.TaskStatus = (TaskStatus)buf.Get();
 
             //任务所属
             int belongCount = buf.GetInt();

@@ -37,7 +37,7 @@ namespace SocketPacket.Out
         {
             // Layout is the command byte, then the optional file block, then the command-specific
             // part; the receiver must read fields in this same order.
-            var buf = new System.ByteBuffer();
+            var buf = new ByteBuffer();
             PutHeader(buf);
             // A command outside these four sends only the header.
             switch (FileCommand)
@@ -58,9 +58,9 @@ namespace SocketPacket.Out
             return buf.ToByteArray();
         }
 
-        private void PutHeader(System.ByteBuffer buf)
+        private void PutHeader(ByteBuffer buf)
         {
-            buf.Put(((byte)FileCommand));
+            buf.Put((byte)FileCommand);
             // With no File only the command byte is written, so Upload, File and Response also
             // need File set, while Down relies on Directory.
             if (File != null)
@@ -87,7 +87,7 @@ namespace SocketPacket.Out
             }
         }
 
-        private void PutFileHeader(System.ByteBuffer buf)
+        private void PutFileHeader(ByteBuffer buf)
         {
             byte[] fileName = SocketUtil.GetByteArray(File.FileName);
             buf.PutInt(fileName.Length);
@@ -97,12 +97,12 @@ namespace SocketPacket.Out
             buf.Put(fileType);
         }
 
-        private void PutFileBody(System.ByteBuffer buf)
+        private void PutFileBody(ByteBuffer buf)
         {
             buf.PutInt(File.Index);
         }
 
-        private void PutFileResponse(System.ByteBuffer buf)
+        private void PutFileResponse(ByteBuffer buf)
         {
             // The type byte always comes first; types other than Request and Body carry nothing
             // more.
@@ -129,7 +129,7 @@ namespace SocketPacket.Out
             }
         }
 
-        private void PutFileRequest(System.ByteBuffer buf)
+        private void PutFileRequest(ByteBuffer buf)
         {
             if (string.IsNullOrEmpty(Directory))
             {
