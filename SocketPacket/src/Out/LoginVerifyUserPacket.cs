@@ -85,7 +85,7 @@ namespace SocketPacket.Out
         }
 
         /// <summary>
-        /// Only an Ok result carries the tokens and keys; otherwise the body is the type byte and
+        /// Only a Normal result carries the tokens and keys; otherwise the body is the type byte and
         /// the result byte.
         /// </summary>
         private void GetResponseBody(ByteBuffer buf)
